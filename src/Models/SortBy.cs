@@ -1,0 +1,11 @@
+namespace ClubRecommendationAlgorithm.Models
+{
+    /// <summary>
+    /// The order in which club recommendations are returned, best first.
+    /// </summary>
+    public enum SortBy
+    {
+        TotalScore,
+        TotalDistance
+    }
+}
