@@ -362,7 +362,7 @@ namespace ClubRecommendationAlgorithm.Services
                 {
                     if (availableFlexes.Contains(ShaftFlex.XX)) acceptableFlexes.Add(ShaftFlex.XX);
                     if (availableFlexes.Contains(ShaftFlex.X)) acceptableFlexes.Add(ShaftFlex.X);
-                    break;
+                    if (acceptableFlexes.Any()) break;
                 }
 
                 // Because the tolerance is added and subtracted, later steps can match several

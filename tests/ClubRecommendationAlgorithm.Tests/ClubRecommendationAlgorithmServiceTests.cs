@@ -180,7 +180,7 @@ namespace ClubRecommendationAlgorithm.Tests
         [InlineData(80, Gender.Male, "L A R S X XX", ShaftFlex.A, 1)]
         [InlineData(80, Gender.Female, "L A R S X XX", ShaftFlex.L, 1)]
         [InlineData(120, Gender.Male, "L A R S X XX", ShaftFlex.XX, 2)]
-        [InlineData(107, Gender.Male, "L R", ShaftFlex.None, 3)]
+        [InlineData(107, Gender.Male, "L R", ShaftFlex.R, 1)]
         [InlineData(107, Gender.Male, "", ShaftFlex.None, 1)]
         public async Task RecommendsAShaftFlexByClubSpeedAndGender(double clubSpeedMph, Gender gender, string offeredFlexes, ShaftFlex expectedFlex, int expectedCount)
         {
