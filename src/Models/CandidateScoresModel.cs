@@ -15,6 +15,6 @@ namespace ClubRecommendationAlgorithm.Models
         /// <summary>
         /// An instance of a <see cref="ShaftFlex"/> representing the recommended shaft flex for the <see cref="GamerInput"/> supplied.
         /// </summary>
-        public ShaftFlex RecommendedShatFlex { get; set; }
+        public ShaftFlex RecommendedShaftFlex { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace ClubRecommendationAlgorithm.Models
         /// <summary>
         /// The recommended shaft flex, or None when no candidate offers a matching flex.
         /// </summary>
-        public ShaftFlex RecommendedFlexShaft { get; set; }
+        public ShaftFlex RecommendedShaftFlex { get; set; }
     }
 }

@@ -87,7 +87,7 @@ namespace ClubRecommendationAlgorithm.Services
             return new ClubRecommendationResponse
             {
                 ClubRecommendations = recommendationModels,
-                RecommendedShaftFlex = candidateScores.RecommendedShatFlex
+                RecommendedShaftFlex = candidateScores.RecommendedShaftFlex
             };
         }
 
@@ -171,7 +171,7 @@ namespace ClubRecommendationAlgorithm.Services
             return new CandidateScoresModel
             {
                 ScoredClubHeads = scoredClubs,
-                RecommendedShatFlex = viableCandidates.RecommendedFlexShaft
+                RecommendedShaftFlex = viableCandidates.RecommendedShaftFlex
             };
         }
 
@@ -234,7 +234,7 @@ namespace ClubRecommendationAlgorithm.Services
             return new ViableCandidatesModel
             {
                 CandidateModels = clubCandidates,
-                RecommendedFlexShaft = acceptableShaftFlexes.First()
+                RecommendedShaftFlex = acceptableShaftFlexes.First()
             };
         }
 
