@@ -97,11 +97,11 @@ namespace ClubRecommendationAlgorithm.Services
             var playerClubHeadReferenceId = await _clubRecommendationDataService.GetClubHeadReferenceIdAsync(gamerInput.ClubReferenceId).ConfigureAwait(false);
             // With no reference id for the player's club, launch and spin are estimated from the
             // input loft instead of test data.
-            var gamerClubVelocities = string.IsNullOrWhiteSpace(playerClubHeadReferenceId)
+            var gamerClubTestShot = string.IsNullOrWhiteSpace(playerClubHeadReferenceId)
                 ? GetTestShotForPlayersClub(gamerInput.Loft_deg)
                 : (await _clubRecommendationDataService.GetAvgLaunchAnglesAndSpinRatesAsync(new[] { playerClubHeadReferenceId }).ConfigureAwait(false))[playerClubHeadReferenceId];
-            var gamerClubAverageLaunchAngleDeg = gamerClubVelocities.AvgLaunchAngleDeg ?? 0;
-            var gamerClubAverageSpinRpm = gamerClubVelocities.AvgSpinRateRpm ?? 0;
+            var gamerClubAverageLaunchAngleDeg = gamerClubTestShot.AvgLaunchAngleDeg ?? 0;
+            var gamerClubAverageSpinRpm = gamerClubTestShot.AvgSpinRateRpm ?? 0;
 
             // Get some viable candidates
             var viableCandidates = await ListViableCandidatesAsync(gamerInput, gamerClubAverageLaunchAngleDeg, gamerClubAverageSpinRpm, false).ConfigureAwait(false);
