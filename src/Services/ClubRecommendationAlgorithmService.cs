@@ -358,7 +358,7 @@ namespace ClubRecommendationAlgorithm.Services
             // Widen the accepted speed window step by step until an available flex matches.
             for (var mphTolerance = 0; mphTolerance < 50; mphTolerance += 10)
             {
-                if (club_mph + mphTolerance >= 115)
+                if (club_mph + mphTolerance >= MaxClubSpeed_mph)
                 {
                     if (availableFlexes.Contains(ShaftFlex.XX)) acceptableFlexes.Add(ShaftFlex.XX);
                     if (availableFlexes.Contains(ShaftFlex.X)) acceptableFlexes.Add(ShaftFlex.X);
@@ -367,7 +367,7 @@ namespace ClubRecommendationAlgorithm.Services
 
                 // Because the tolerance is added and subtracted, later steps can match several
                 // bands; the fastest band that is available wins.
-                if (club_mph + mphTolerance >= 105 && club_mph - mphTolerance < 115 && availableFlexes.Contains(ShaftFlex.X))
+                if (club_mph + mphTolerance >= 105 && club_mph - mphTolerance < MaxClubSpeed_mph && availableFlexes.Contains(ShaftFlex.X))
                 {
                     acceptableFlexes.Add(ShaftFlex.X);
                     break;
